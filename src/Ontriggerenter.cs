@@ -26,7 +26,7 @@ public class Ontriggerenter : MonoBehaviour{
 			if(FindObjectOfType<RCCCarControllerV2> ().gameObject.GetComponent<Rigidbody> ().velocity.magnitude < 0.1f){
 				flag = true;
 				Debug.Log("game end");
-				GameObject.Find("GameLogic").gameObject.GetComponent<GameLogic> ().showLevelComplete();
+				GameObject.Find("Gamelogic").gameObject.GetComponent<GameLogic> ().showLevelComplete();
 			}else{
 				Debug.Log(""+FindObjectOfType<RCCCarControllerV2>().gameObject.name);
 			}

@@ -31,7 +31,7 @@ public class gameovercheck : MonoBehaviour
 			// flag5 lets only one hit start the game-over sequence until resetGameover runs.
 			if(flag5)
 			{
-				detecttimeoever=false;
+				detactGameover=false;
 				detecttimeoever=false;
 				flag5=false;
 				Debug.Log ("collide with other barriers");
@@ -73,9 +73,9 @@ public class gameovercheck : MonoBehaviour
 	}
 	IEnumerator resetGameover()
 	{
-		// Runs 3 seconds after game over, so hits in that window start nothing.
+		// Re-arms 4 seconds after the hit; until then a hit only plays the crash sound again.
 		yield return new WaitForSeconds(4);
-		detecttimeoever=true;
+		detactGameover=true;
 		detecttimeoever=true;
 		flag5=true;
 	}
