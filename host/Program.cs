@@ -75,7 +75,7 @@ public static class Program {
 				Console.WriteLine ("commands: click NAME, hold NAME SECONDS, key KEY, enter WHAT ZONE, leave WHAT ZONE, hit WHAT OBJECT, speed N, wait SECONDS, show, quit");
 				break;
 			}
-		} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) {
+		} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException) {
 			Console.WriteLine ("can't do \"" + line + "\": " + e.Message);
 		}
 	}

@@ -13,7 +13,7 @@ public class Animation1 : MonoBehaviour {
 	RCCCarCamera camera;
 	/// <summary>
 	/// These flags are static, so they keep their values across scene reloads.
-	/// GameLogic.OnGameReplay sets all three back to true.
+	/// GameLogic.OnGameReplay sets all three back to true, and GameLogic.MainMenu sets flag.
 	/// </summary>
 	public static bool flag = true;
 	public string level = string.Empty;

@@ -106,8 +106,8 @@ public class GameLogic : MonoBehaviour {
 		FindObjectOfType<RCCCarControllerV2> ().EngineSoundOff ();
 		pausedDial.SetActive(true);
 
-		// WaitForSeconds uses scaled time. With timeScale set to 0 below, this delay only passes
-		// after a resume, and OnGameResume stops all coroutines.
+		// OnLateGamePause waits in real time, so the ad shows while timeScale is 0 below, unless
+		// OnGameResume stops all coroutines before then.
 		StartCoroutine(OnLateGamePause(1,2));
 
 
@@ -191,6 +191,8 @@ public class GameLogic : MonoBehaviour {
 
 		LevelCompleteDial.SetActive(true);
 		StartCoroutine (OnLateGamePause (2, 4));
+		// The countdown ends with the level, so it can't end the game on the complete dialog.
+		CancelInvoke ("timer");
 
 	}
 
@@ -204,8 +206,12 @@ public class GameLogic : MonoBehaviour {
 
 		Debug.Log("On Game Resume Called !");
 		Preferences.Instance.Reward = false;
-		// This also cancels any pending ad from OnLateGamePause and a running levelCompleteCoo.
+		// This also cancels any pending ad from OnLateGamePause and a running levelCompleteCoo, which
+		// starts again while its banner shows, so the car is handed back.
 		StopAllCoroutines ();
+		if (levelComplete.activeSelf) {
+			StartCoroutine ("levelCompleteCoo");
+		}
 		pausedDial.SetActive(false);
 
 		tut_Canvas.SetActive (true);
@@ -231,15 +237,18 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	public void MainMenu(){
+		// As in OnGameReplay, so that the level-1 intro plays when level 1 is chosen again.
+		Animation1.flag = true;
 		loading.SetActive (true);
 		Application.LoadLevel (0);
 	}
 
 	/// <summary>
-	/// t is a delay in scaled seconds, and sequence is passed through to ShowAd.
+	/// t is a delay in real seconds, as timeScale is 0 on pause and game over, and sequence is
+	/// passed through to ShowAd.
 	/// </summary>
 	IEnumerator OnLateGamePause(int t, int sequence){
-		yield return new WaitForSeconds (t);
+		yield return new WaitForSecondsRealtime (t);
 		ConsoliAds.Instance.ShowAd (sequence);
 	}
 

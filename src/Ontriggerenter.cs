@@ -20,21 +20,21 @@ public class Ontriggerenter : MonoBehaviour{
 	}
 	
 	public void Update(){
-		// Until the car drops below 0.1 m/s and sets flag, this block runs every frame.
-		// OnLevelComplete and the sounds are called again on each of those frames.
+		// Once both wheels are in and the car drops below 0.1 m/s, flag is set and the level is
+		// completed, once.
 		if (tyre && tyre1 && flag == false) {
 			if(FindObjectOfType<RCCCarControllerV2> ().gameObject.GetComponent<Rigidbody> ().velocity.magnitude < 0.1f){
 				flag = true;
 				Debug.Log("game end");
 				GameObject.Find("Gamelogic").gameObject.GetComponent<GameLogic> ().showLevelComplete();
+				gameLogicInstance.OnLevelComplete ();
+				GameObject.Find ("BG").GetComponent<AudioSource> ().Stop ();
+			
+				FindObjectOfType<RCCCarControllerV2> ().EngineSoundOff ();
+				GameObject.Find ("GAMECOMPLETE").GetComponent<AudioSource> ().Play ();
 			}else{
 				Debug.Log(""+FindObjectOfType<RCCCarControllerV2>().gameObject.name);
 			}
-			gameLogicInstance.OnLevelComplete ();
-			GameObject.Find ("BG").GetComponent<AudioSource> ().Stop ();
-			
-			FindObjectOfType<RCCCarControllerV2> ().EngineSoundOff ();
-			GameObject.Find ("GAMECOMPLETE").GetComponent<AudioSource> ().Play ();
 			
 		}
 	}

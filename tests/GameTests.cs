@@ -133,6 +133,8 @@ public class GameTests {
 		Play ("wait 1");
 		Assert.True (Shown ("GameOverDial"));
 		Assert.Equal (0, Time.timeScale);
+		Play ("wait 2.1");
+		Assert.Contains ("ads: show ad 3", printed.ToString ());
 	}
 
 	[Fact]
@@ -143,6 +145,7 @@ public class GameTests {
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal ("199", Timer ());
 		Assert.False (Sound ("BG").isPlaying || Sound ("Car").isPlaying || Shown ("tut_Canvas"));
+		Assert.Contains ("ads: show ad 2", printed.ToString ());
 		Play ("click OnGameResume", "wait 1");
 		Assert.False (Shown ("pausedDial"));
 		Assert.Equal (1, Time.timeScale);
@@ -173,15 +176,14 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void BothFrontWheelsInTheGoalCompleteTheLevelAndTheBannerShowsOnceTheCarStands () {
+	public void BothFrontWheelsInTheGoalCompleteTheLevelOnceTheCarStands () {
 		StartLevel (1, 1);
-		Play ("click skip", "speed 3", "enter Wheel_FR Goal", "enter Wheel_FL Goal");
-		Assert.True (Shown ("LevelCompleteDial") && Sound ("GAMECOMPLETE").isPlaying);
-		Assert.False (Sound ("BG").isPlaying || Sound ("Car").isPlaying || Shown ("levelComplete"));
+		Play ("click skip", "speed 3", "enter Wheel_FR Goal", "enter Wheel_FL Goal", "wait 0.1");
+		Assert.False (Shown ("LevelCompleteDial") || Sound ("GAMECOMPLETE").isPlaying || Shown ("levelComplete"));
 		Play ("speed 0");
-		Assert.True (Shown ("levelComplete"));
-		Assert.False (Car ().enabled);
-		Play ("wait 3.1");
+		Assert.True (Shown ("LevelCompleteDial") && Sound ("GAMECOMPLETE").isPlaying && Shown ("levelComplete"));
+		Assert.False (Sound ("BG").isPlaying || Sound ("Car").isPlaying || Car ().enabled);
+		Play ("click OnGamePause", "click OnGameResume", "wait 3.1");
 		Assert.False (Shown ("levelComplete"));
 		Assert.True (Car ().enabled);
 	}
@@ -243,9 +245,12 @@ public class GameTests {
 	[Fact]
 	public void CollisionWithCheckCompletesTheLevel () {
 		StartLevel (2, 2);
+		UnityEngine.Object.FindObjectOfType<GameLogic> ().levelTime = 1;
 		Play ("hit Car check");
 		Assert.True (Shown ("LevelCompleteDial") && Sound ("GAMECOMPLETE").isPlaying);
 		Assert.False (Sound ("BG").isPlaying);
+		Play ("wait 2.1");
+		Assert.False (Shown ("GameOverDial"));
 	}
 
 	[Fact]
@@ -313,6 +318,9 @@ public class GameTests {
 		Assert.True (Shown ("dialoguebox"));
 		Play ("wait 11");
 		Assert.False (Shown ("dialoguebox"));
+		Play ("hit Car Wall", "wait 1.1", "click MainMenu", "click playbtn", "click Level1");
+		Assert.True (Shown ("skip"));
+		Assert.False (Car ().enabled);
 	}
 
 	[Fact]

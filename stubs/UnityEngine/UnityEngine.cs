@@ -36,6 +36,7 @@ namespace UnityEngine {
 		}
 
 		public GameObject gameObject { get { return this; } }
+		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy {
 			get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
@@ -133,12 +134,25 @@ namespace UnityEngine {
 		public void InvokeRepeating (string methodName, float time, float repeatRate) {
 			Engine.invokes.Add (new Engine.Invoke { owner = this, method = methodName, due = Engine.time + time, rate = repeatRate });
 		}
+
+		public void CancelInvoke (string methodName) {
+			Engine.invokes.RemoveAll (i => i.owner == this && i.method == methodName);
+		}
 	}
 
 	public class WaitForSeconds {
 		internal readonly float seconds;
 
 		public WaitForSeconds (float seconds) {
+			this.seconds = seconds;
+		}
+	}
+
+	/// <summary>Waits in real time, so it also passes while timeScale is 0.</summary>
+	public class WaitForSecondsRealtime {
+		internal readonly float seconds;
+
+		public WaitForSecondsRealtime (float seconds) {
 			this.seconds = seconds;
 		}
 	}
@@ -243,7 +257,7 @@ namespace UnityEngine {
 		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<Routine> routines = new List<Routine> ();
 		internal static List<Invoke> invokes = new List<Invoke> ();
-		internal static double time;
+		internal static double time, realtime;
 		internal static int loading = -1;
 		static bool building;
 		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DoNotWrapExceptions;
@@ -252,6 +266,7 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public double due;
+			public bool real;
 		}
 
 		internal class Invoke {
@@ -270,6 +285,7 @@ namespace UnityEngine {
 		public static void Frame (Action input) {
 			Time.deltaTime = frameTime * Time.timeScale;
 			time += Time.deltaTime;
+			realtime += frameTime;
 			Each ("Start");
 			if (input != null) {
 				try {
@@ -279,7 +295,7 @@ namespace UnityEngine {
 				}
 			}
 			Each ("Update");
-			foreach (Routine routine in routines.Where (r => r.due <= time).ToArray ()) {
+			foreach (Routine routine in routines.Where (r => r.due <= (r.real ? realtime : time)).ToArray ()) {
 				if (routines.Contains (routine)) {
 					Step (routine);
 				}
@@ -340,7 +356,9 @@ namespace UnityEngine {
 				return;
 			}
 			WaitForSeconds wait = routine.body.Current as WaitForSeconds;
-			routine.due = time + (wait == null ? 0 : wait.seconds);
+			WaitForSecondsRealtime real = routine.body.Current as WaitForSecondsRealtime;
+			routine.real = real != null;
+			routine.due = routine.real ? realtime + real.seconds : time + (wait == null ? 0 : wait.seconds);
 			routines.Add (routine);
 		}
 
