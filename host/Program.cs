@@ -58,7 +58,7 @@ public static class Program {
 				Engine.Frame (() => hit.SendMessage ("OnCollisionEnter", collision));
 				break;
 			case "speed":
-				Rigidbody body = UnityEngine.Object.FindObjectOfType<RCCCarControllerV2> ().GetComponent<Rigidbody> ();
+				Rigidbody body = Find<Rigidbody> ("Car");
 				float speed = Number (words [1]);
 				Engine.Frame (() => body.velocity = new Vector3 (speed, 0, 0));
 				break;
@@ -75,7 +75,7 @@ public static class Program {
 				Console.WriteLine ("commands: click NAME, hold NAME SECONDS, key KEY, enter WHAT ZONE, leave WHAT ZONE, hit WHAT OBJECT, speed N, wait SECONDS, show, quit");
 				break;
 			}
-		} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException) {
+		} catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException) {
 			Console.WriteLine ("can't do \"" + line + "\": " + e.Message);
 		}
 	}

@@ -266,7 +266,6 @@ namespace UnityEngine {
 			public MonoBehaviour owner;
 			public IEnumerator body;
 			public double due;
-			public bool real;
 		}
 
 		internal class Invoke {
@@ -295,7 +294,7 @@ namespace UnityEngine {
 				}
 			}
 			Each ("Update");
-			foreach (Routine routine in routines.Where (r => r.due <= (r.real ? realtime : time)).ToArray ()) {
+			foreach (Routine routine in routines.Where (r => r.due <= (r.body.Current is WaitForSecondsRealtime ? realtime : time)).ToArray ()) {
 				if (routines.Contains (routine)) {
 					Step (routine);
 				}
@@ -357,8 +356,7 @@ namespace UnityEngine {
 			}
 			WaitForSeconds wait = routine.body.Current as WaitForSeconds;
 			WaitForSecondsRealtime real = routine.body.Current as WaitForSecondsRealtime;
-			routine.real = real != null;
-			routine.due = routine.real ? realtime + real.seconds : time + (wait == null ? 0 : wait.seconds);
+			routine.due = real != null ? realtime + real.seconds : time + (wait == null ? 0 : wait.seconds);
 			routines.Add (routine);
 		}
 
