@@ -13,9 +13,9 @@ public class Animation1 : MonoBehaviour {
 	RCCCarCamera camera;
 	/// <summary>
 	/// These flags are static, so they keep their values across scene reloads.
-	/// GameLogic.OnGameReplay sets all three back to true, and GameLogic.MainMenu sets flag.
+	/// GameLogic.OnGameReplay sets all three back to true, and GameLogic.MainMenu sets playIntro.
 	/// </summary>
-	public static bool flag = true;
+	public static bool playIntro = true;
 	public string level = string.Empty;
 
 
@@ -28,18 +28,18 @@ public class Animation1 : MonoBehaviour {
 	public GameObject dialoguebox;
 	public GameObject skipbutton;
 	public GameObject image;
-	 public static bool flag2=true;
-	 public static bool flager=true;
+	 public static bool autoHandOver=true;
+	 public static bool canSkip=true;
 
 	// Use this for initialization
 	
 	void Start () {
 		 
-		 // Awake runs before Start, so the check on flag in Awake reads the value it had before
-		 // this reset.
-		 flager = true;
-		flag = true;
-		flag2=true;
+		 // Awake runs before Start, so the check on playIntro in Awake reads the value it had
+		 // before this reset.
+		 canSkip = true;
+		playIntro = true;
+		autoHandOver=true;
 		// Each coroutine checks Preferences.Instance.Level itself and ends at once if it doesn't
 		// match, so only one of them acts.
 		StartCoroutine (AnimationLevel2 ());
@@ -48,9 +48,9 @@ public class Animation1 : MonoBehaviour {
 
 	}
 	void Awake(){
-		if (flag) {
+		if (playIntro) {
 			Debug.Log("abc"+level);
-			StartCoroutine (Animationlevel1 ());
+			StartCoroutine (AnimationLevel1 ());
 		}
 		
 		
@@ -63,21 +63,21 @@ public class Animation1 : MonoBehaviour {
 		
 	}
 	/// <summary>
-	/// flager makes skip run only once. Clearing flag2 stops the level-1 coroutine, still in its 11
-	/// second wait, from handing over control a second time.
+	/// canSkip makes skip run only once. Clearing autoHandOver stops the level-1 coroutine, still in
+	/// its 11 second wait, from handing over control a second time.
 	/// </summary>
 	public void skip(){
-		if (flager) {		
-			flager=false;
-			flag = false;
-			StartCoroutine (skipyeidl());
-			flag2 = false;
+		if (canSkip) {		
+			canSkip=false;
+			playIntro = false;
+			StartCoroutine (skipYield());
+			autoHandOver = false;
 
 
 		}
 	}
 
-	IEnumerator skipyeidl(){
+	IEnumerator skipYield(){
 		skipbutton.SetActive(false);
 		// The intro motion comes from these Animators, so they are turned off before the
 		// controller and camera take over.
@@ -104,7 +104,7 @@ public class Animation1 : MonoBehaviour {
 		dialoguebox.SetActive (false);
 	}
 
-	IEnumerator Animationlevel1(){
+	IEnumerator AnimationLevel1(){
 
 		Debug.Log("enter");
 		if (Preferences.Instance.Level ==1) {
@@ -120,9 +120,9 @@ public class Animation1 : MonoBehaviour {
 			controller.enabled = false;
 		
 			// After 11 seconds the intro hands over control by itself, unless skip already did and
-			// cleared flag2.
+			// cleared autoHandOver.
 			yield return new WaitForSeconds(11);
-			if(flag2)
+			if(autoHandOver)
 			{
 			FindObjectOfType<RCCCarControllerV2> ().GetComponent<Animator> ().enabled = false;
 			FindObjectOfType<RCCCarCamera> ().GetComponent<Animator> ().enabled = false;

@@ -220,9 +220,9 @@ public class GameLogic : MonoBehaviour {
 	public void OnGameReplay(){
 		// The static Animation1 flags survive the reload, so they are reset here for the intro to
 		// play again.
-		Animation1.flager = true;
-		Animation1.flag = true;
-		Animation1.flag2 = true;
+		Animation1.canSkip = true;
+		Animation1.playIntro = true;
+		Animation1.autoHandOver = true;
 		loading.SetActive (true);
 
 		Application.LoadLevel (Application.loadedLevel);
@@ -238,7 +238,7 @@ public class GameLogic : MonoBehaviour {
 
 	public void MainMenu(){
 		// As in OnGameReplay, so that the level-1 intro plays when level 1 is chosen again.
-		Animation1.flag = true;
+		Animation1.playIntro = true;
 		loading.SetActive (true);
 		Application.LoadLevel (0);
 	}

@@ -21,7 +21,7 @@ public class GameTests {
 		Preferences.Instance.LevelUnlock = 1;
 		Preferences.Instance.RateUs = 0;
 		Preferences.Instance.isRate = 0;
-		Animation1.flag = Animation1.flag2 = Animation1.flager = true;
+		Animation1.playIntro = Animation1.autoHandOver = Animation1.canSkip = true;
 	}
 
 	static void Play (params string[] commands) {
