@@ -10,9 +10,9 @@ public class Ontriggerenter : MonoBehaviour{
 	public bool tyre1;
 	
 	GameLogic gameLogicInstance; 
-	bool flag;
+	bool completed;
 	public void Start(){
-		flag = false;
+		completed = false;
 		tyre = false;
 		tyre1 = false;
 		gameLogicInstance = GameObject.Find ("Gamelogic").GetComponent<GameLogic>();
@@ -20,11 +20,11 @@ public class Ontriggerenter : MonoBehaviour{
 	}
 	
 	public void Update(){
-		// Once both wheels are in and the car drops below 0.1 m/s, flag is set and the level is
-		// completed, once.
-		if (tyre && tyre1 && flag == false) {
+		// Once both wheels are in and the car drops below 0.1 m/s, the level is completed, once:
+		// completed is set.
+		if (tyre && tyre1 && completed == false) {
 			if(FindObjectOfType<RCCCarControllerV2> ().gameObject.GetComponent<Rigidbody> ().velocity.magnitude < 0.1f){
-				flag = true;
+				completed = true;
 				Debug.Log("game end");
 				GameObject.Find("Gamelogic").gameObject.GetComponent<GameLogic> ().showLevelComplete();
 				gameLogicInstance.OnLevelComplete ();

@@ -14,11 +14,11 @@ public class gameovercheck : MonoBehaviour
 	public bool detecttimeoever;	
 	public   bool detactGameover;
 	private GameLogic gameLogicInstance;
-	private bool flag5=true;
+	private bool armed=true;
 	// Use this for initialization
 	void Start ()
 	{
-		flag5=true;
+		armed=true;
 		detactGameover=true;
 		detecttimeoever=true;
 		gameLogicInstance = GameObject.Find ("Gamelogic").GetComponent<GameLogic>();
@@ -28,12 +28,12 @@ public class gameovercheck : MonoBehaviour
 		if (other.gameObject.tag == "Player" && detactGameover &&detecttimeoever)
 
 		{		
-			// flag5 lets only one hit start the game-over sequence until resetGameover runs.
-			if(flag5)
+			// armed lets only one hit start the game-over sequence until resetGameover runs.
+			if(armed)
 			{
 				detactGameover=false;
 				detecttimeoever=false;
-				flag5=false;
+				armed=false;
 				Debug.Log ("collide with other barriers");
 				GameObject.Find("BG").GetComponent<AudioSource>().Stop();		
 				FindObjectOfType<RCCCarControllerV2>().EngineSoundOff();
@@ -77,6 +77,6 @@ public class gameovercheck : MonoBehaviour
 		yield return new WaitForSeconds(4);
 		detactGameover=true;
 		detecttimeoever=true;
-		flag5=true;
+		armed=true;
 	}
 }

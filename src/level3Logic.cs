@@ -13,10 +13,10 @@ public class level3Logic : MonoBehaviour {
 	private GameLogic gameLogicInstance;
 	public GameObject currLevel;
     public bool finalpark;
-    private bool flag;
+    private bool nextStageShown;
     public GameObject LevelComplete;
     void Start () {
-        flag = false;
+        nextStageShown = false;
         gameLogicInstance = GameObject.Find("Gamelogic").GetComponent<GameLogic> ();
 	}
 
@@ -54,9 +54,9 @@ public class level3Logic : MonoBehaviour {
                 FindObjectOfType<RCCCarControllerV2>().EngineSoundOff();
                 GameObject.Find("GAMECOMPLETE").GetComponent<AudioSource>().Play();
             }
-            else if (!flag)
+            else if (!nextStageShown)
             {
-                flag = true;
+                nextStageShown = true;
                 StartCoroutine(ActivateNxtLevel());
             }
         }

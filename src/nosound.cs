@@ -3,11 +3,11 @@ using UnityEngine;
 public class nosound : MonoBehaviour
 {
 	
-	private bool flag;
+	private bool canPlay;
 	// Use this for initialization
 	void Start ()
 	{
-		flag=true;
+		canPlay=true;
 	}
 	
 	// Update is called once per frame
@@ -16,21 +16,21 @@ public class nosound : MonoBehaviour
 
 	}
 	/// <summary>
-	/// flag lets the sound play once per entry; leaving resets it.
+	/// canPlay lets the sound play once per entry; leaving resets it.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
-		if (flag && other.gameObject.tag == "Player")
+		if (canPlay && other.gameObject.tag == "Player")
 		{
 			GameObject.Find("COLLISION").GetComponent<AudioSource>().Play();
-			flag=false;
+			canPlay=false;
 		}
 	}
 	void OnTriggerExit (Collider other)
 	{	
 		if(other.gameObject.tag=="Player")
 		{
-			flag=true;
+			canPlay=true;
 		}
 	}
 }
