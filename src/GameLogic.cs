@@ -106,9 +106,9 @@ public class GameLogic : MonoBehaviour {
 		FindObjectOfType<RCCCarControllerV2> ().EngineSoundOff ();
 		pausedDial.SetActive(true);
 
-		// OnLateGamePause waits in real time, so the ad shows while timeScale is 0 below, unless
+		// LateShowAd waits in real time, so the ad shows while timeScale is 0 below, unless
 		// OnGameResume stops all coroutines before then.
-		StartCoroutine(OnLateGamePause(1,2));
+		StartCoroutine(LateShowAd(1,2));
 
 
 		Time.timeScale = 0;
@@ -119,7 +119,7 @@ public class GameLogic : MonoBehaviour {
 		Debug.Log ("Ente in Game Over Method");
 		flagGameOver = true;
 		GameOverDial.SetActive(true);
-		StartCoroutine (OnLateGamePause (2, 3));
+		StartCoroutine (LateShowAd (2, 3));
 
 		GameObject.Find("BG").GetComponent<AudioSource>().Stop();
 		
@@ -190,7 +190,7 @@ public class GameLogic : MonoBehaviour {
 		tut_Canvas.SetActive (false);
 
 		LevelCompleteDial.SetActive(true);
-		StartCoroutine (OnLateGamePause (2, 4));
+		StartCoroutine (LateShowAd (2, 4));
 		// The countdown ends with the level, so it can't end the game on the complete dialog.
 		CancelInvoke ("timer");
 
@@ -206,7 +206,7 @@ public class GameLogic : MonoBehaviour {
 
 		Debug.Log("On Game Resume Called !");
 		Preferences.Instance.Reward = false;
-		// This also cancels any pending ad from OnLateGamePause and a running levelCompleteCoo, which
+		// This also cancels any pending ad from LateShowAd and a running levelCompleteCoo, which
 		// starts again while its banner shows, so the car is handed back.
 		StopAllCoroutines ();
 		if (levelComplete.activeSelf) {
@@ -244,11 +244,11 @@ public class GameLogic : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// t is a delay in real seconds, as timeScale is 0 on pause and game over, and sequence is
-	/// passed through to ShowAd.
+	/// Shows an ad after delay seconds of real time, as timeScale is 0 on pause and game over.
+	/// sequence is passed through to ShowAd.
 	/// </summary>
-	IEnumerator OnLateGamePause(int t, int sequence){
-		yield return new WaitForSecondsRealtime (t);
+	IEnumerator LateShowAd(int delay, int sequence){
+		yield return new WaitForSecondsRealtime (delay);
 		ConsoliAds.Instance.ShowAd (sequence);
 	}
 
