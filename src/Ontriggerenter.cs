@@ -26,14 +26,14 @@ public class Ontriggerenter : MonoBehaviour{
 			if(FindObjectOfType<RCCCarControllerV2> ().gameObject.GetComponent<Rigidbody> ().velocity.magnitude < 0.1f){
 				completed = true;
 				Debug.Log("game end");
-				GameObject.Find("Gamelogic").gameObject.GetComponent<GameLogic> ().showLevelComplete();
+				GameObject.Find("Gamelogic").GetComponent<GameLogic> ().showLevelComplete();
 				gameLogicInstance.OnLevelComplete ();
 				GameObject.Find ("BG").GetComponent<AudioSource> ().Stop ();
 			
 				FindObjectOfType<RCCCarControllerV2> ().EngineSoundOff ();
 				GameObject.Find ("GAMECOMPLETE").GetComponent<AudioSource> ().Play ();
 			}else{
-				Debug.Log(""+FindObjectOfType<RCCCarControllerV2>().gameObject.name);
+				Debug.Log(FindObjectOfType<RCCCarControllerV2>().gameObject.name);
 			}
 			
 		}
