@@ -286,9 +286,7 @@ public class GameTests {
 
 	[Fact]
 	public void LevelsPastTheUnlockedOneAreLockedAndCantBeOpened () {
-		Preferences.Instance.LevelUnlock = 2;
-		Program.Start ();
-		Play ("click playbtn", "click Level3");
+		StartLevel (3, 2);
 		Assert.Equal (1, Application.loadedLevel);
 		Image locked = GameObject.Find ("Level3").transform.FindChild ("Lock").GetComponent<Image> ();
 		Assert.True (locked.enabled);
